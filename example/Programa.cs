@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static class Programa
 {
-    static void Main()
+    public static void Main()
     {
         Motor.Iniciar(Escena.Construir);
         string linea;

@@ -101,13 +101,11 @@ static class Fisica
             for (int j = i + 1; j < cajas.Count; j++)
             {
                 BoxCollider2D a = cajas[i], b = cajas[j];
-                if (cuerpos[a] == cuerpos[b] || !Tocan(a, b, 1e-3f)) { continue; }
+                var trigger = a.isTrigger || b.isTrigger;     // Un trigger tiene que solaparse, uno solido basta con tocar
+                if (cuerpos[a] == cuerpos[b] || !Tocan(a, b, trigger ? -1e-4f : 1e-3f)) { continue; }
                 ahora.Add((a, b));
-                if (a.isTrigger || b.isTrigger)
-                {
-                    if (!antes.Contains((a, b))) { Avisar(a, b, "OnTriggerEnter2D"); }
-                }
-                else { Avisar(a, b, "OnCollisionStay2D"); }
+                if (!trigger) { Avisar(a, b, "OnCollisionStay2D"); }
+                else if (!antes.Contains((a, b))) { Avisar(a, b, "OnTriggerEnter2D"); }
             }
         }
         foreach (var (a, b) in antes.Except(ahora).Where(p => !p.Item1.isTrigger && !p.Item2.isTrigger))
