@@ -78,10 +78,11 @@ static class Fisica
 
     internal static void Paso()
     {
-        var cajas = Motor.objetos.SelectMany(g => g.componentes).OfType<BoxCollider2D>().Where(c => !c.destruido).ToList();
+        var componentes = Motor.objetos.SelectMany(g => g.componentes).Where(c => !c.destruido).ToList();
+        var cajas = componentes.OfType<BoxCollider2D>().ToList();
         var cuerpos = cajas.ToDictionary(c => c, c => c.GetComponentInParent<Rigidbody2D>());
         var solidas = cajas.Where(c => !c.isTrigger).ToList();
-        foreach (var rb in Motor.objetos.SelectMany(g => g.componentes).OfType<Rigidbody2D>().Where(r => !r.destruido))
+        foreach (var rb in componentes.OfType<Rigidbody2D>())
         {
             rb.Mover();
             // Si cae dentro de una caja solida sin cuerpo queda apoyado encima de la mas alta

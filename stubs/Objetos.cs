@@ -35,7 +35,7 @@ public class GameObject : Object
 
     public T AddComponent<T>() where T : Component, new()
     {
-        var c = new T { gameObject = this, name = name };
+        var c = new T { gameObject = this };
         componentes.Add(c);
         return c;
     }
