@@ -43,7 +43,7 @@ public static class Escena
         // Nivel: suelo con un pozo entre x 7.5 y 8.5, y el suelo donde cae el personaje al perder
         Caja(Crear("Suelo", 3.25f, -4.25f), 8.5f, 1, false);
         Caja(Crear("Suelo2", 10.5f, -4.25f), 4, 1, false);
-        Caja(Crear("SueloGameOver", -2.9f, -11.65f), 2, 1, false);
+        Caja(Crear("SueloGameOver", -2.9f, -11.65f), 20, 1, false);
         Gatillo<Coleccionable>("Moneda", 3.5f, -3.2f, 0.5f, 0.5f);
         Gatillo<Vida>("Vida", 4.7f, -3.2f, 0.5f, 0.5f);
         Gatillo<Obstaculo>("Obstaculo", 5.9f, -3.5f, 0.5f, 0.5f);

@@ -109,13 +109,14 @@ public class Pruebas
     public void CaidaYGameOver()
     {
         Ronda(11);
-        Jugar("100 RightArrow");
+        Jugar("55 RightArrow");                               // Cae en el pozo
         Assert.Equal((Controlador.estados.over, 0f, 1f), (C.estado_actual, C.group_game.alpha, C.group_over.alpha));
         Assert.Equal(("----------:1", "----------------------------------:1"), (C.texto_ultimopuntaje.text, C.texto_mejorpuntaje.text));
         Assert.Equal((-2.9f, -10.6f), (Pos.x, Pos.y));
         Assert.False(J.GetComponent<Animator>().enabled);
-        Assert.Contains("sonido: Stop clip_loop", Sonidos);
-        Assert.Equal("sonido: PlayOneShot clip_gameover", Sonidos.Last());
+        Jugar("50 RightArrow");                               // El game over suena una sola vez
+        Assert.Single(Sonidos, "sonido: Stop clip_loop");
+        Assert.Single(Sonidos, "sonido: PlayOneShot clip_gameover");
     }
 
     [Fact]

@@ -19,6 +19,7 @@ public class Controlador : MonoBehaviour
     public CanvasGroup group_over;            // Grupo del UI para la interfaz de Game Over
     public CanvasGroup group_win;            // Grupo del UI para la interfaz de Victoria
     private int cantidad_de_vidas_inicial = 0;   // Guarda la cantidad de vidas inicial
+    private bool over_mostrado;               // Indica si el game over ya se mostro
     public Transform personaje;               // REferencia a la posicion del personaje
     public float espera;      
     private estados _estado_actual;           // Variable privada para saber el estado actual
@@ -99,7 +100,7 @@ public class Controlador : MonoBehaviour
                 ControladorDeAudio.instance.ComenzarLoop();      // Comienza el loop
             }
         }
-        if (vidas <= 0)                             // Si las vidas son menores o iguales a 0
+        if (vidas <= 0 && !over_mostrado)          // Si las vidas llegan a 0 y el game over no se mostro
         {
             texto_ultimopuntaje.text = "----------:" + puntaje;
             texto_mejorpuntaje.text = "----------------------------------:" + mejor_puntaje;
@@ -114,6 +115,7 @@ public class Controlador : MonoBehaviour
 
             this.personaje.position = new Vector3(-2.9f, -10.6f, 0);
         }
+        over_mostrado = vidas <= 0;                 // Se muestra una sola vez, hasta recuperar las vidas
     }
     public void ganador(estados c)
     {
