@@ -11,12 +11,12 @@ public class Pruebas
 {
     static readonly string prefs = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
     static readonly string[] ronda = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "ronda.txt"));
-    readonly StringWriter parlante = new StringWriter();    // Lo que se pidio sonar
+    readonly StringWriter salida = new StringWriter();      // Lo que se escribio: sonidos y pantallas
 
     public Pruebas()
     {
         File.Delete(prefs);                                   // Se empieza sin PlayerPrefs
-        Console.SetOut(parlante);
+        Console.SetOut(salida);
         Console.SetError(TextWriter.Null);
         Motor.Iniciar(Escena.Construir);
     }
@@ -26,7 +26,7 @@ public class Pruebas
     static Vector3 Pos => J.transform.position;
     static void Jugar(params string[] lineas) { foreach (var l in lineas) { Programa.Jugar(l); } }
     static void Ronda(int lineas) { Jugar(ronda.Take(lineas).ToArray()); }
-    string[] Sonidos => parlante.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries);
+    string[] Lineas => salida.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries);
 
     [Fact]
     public void MenuAJuego_NadaSeMueveAntes()
@@ -89,7 +89,7 @@ public class Pruebas
         Assert.Equal("mejor_puntaje=1", File.ReadAllText(prefs).Trim());
         Jugar("LeftArrow Space", "60 LeftArrow", "RightArrow Space", "60 RightArrow");
         Assert.Equal(1, C.puntaje);
-        Assert.Single(Sonidos, "sonido: PlayOneShot clip_coleccionable");
+        Assert.Single(Lineas, "sonido: PlayOneShot clip_coleccionable");
     }
 
     [Fact]
@@ -99,8 +99,8 @@ public class Pruebas
         Assert.Equal("Vid:2", C.texto_vidas.text);
         Jugar(ronda[8..10]);                                  // Con una vida de sobra sigue el juego
         Assert.Equal((Controlador.estados.game, "Vid:1"), (C.estado_actual, C.texto_vidas.text));
-        Assert.Contains("sonido: PlayOneShot clip_vida", Sonidos);
-        Assert.Contains("sonido: PlayOneShot clip_daño", Sonidos);
+        Assert.Contains("sonido: PlayOneShot clip_vida", Lineas);
+        Assert.Contains("sonido: PlayOneShot clip_daño", Lineas);
         Jugar("LeftArrow Space", "60 LeftArrow", "RightArrow Space", "60 RightArrow");
         Assert.Equal((Controlador.estados.over, 0), (C.estado_actual, C.vidas));
     }
@@ -115,8 +115,8 @@ public class Pruebas
         Assert.Equal((-2.9f, -10.6f), (Pos.x, Pos.y));
         Assert.False(J.GetComponent<Animator>().enabled);
         Jugar("50 RightArrow");                               // El game over suena una sola vez
-        Assert.Single(Sonidos, "sonido: Stop clip_loop");
-        Assert.Single(Sonidos, "sonido: PlayOneShot clip_gameover");
+        Assert.Single(Lineas, "sonido: Stop clip_loop");
+        Assert.Single(Lineas, "sonido: PlayOneShot clip_gameover");
     }
 
     [Fact]
@@ -126,7 +126,7 @@ public class Pruebas
         Assert.Equal((Controlador.estados.game, 0f, 1f, 1), (C.estado_actual, C.group_game.alpha, C.group_win.alpha, C.vidas));
         Assert.True(Pos.x < 3);
         Assert.Equal(new[] { "Play clip_loop en bucle", "PlayOneShot clip_coleccionable", "PlayOneShot clip_vida",
-            "PlayOneShot clip_daño", "Play clip_loop en bucle", "PlayOneShot clip_win" }, Sonidos.Select(s => s[8..]));
+            "PlayOneShot clip_daño", "Play clip_loop en bucle", "PlayOneShot clip_win" }, Lineas.Select(s => s[8..]));
     }
 
     [Fact]
@@ -146,7 +146,7 @@ public class Pruebas
         Console.SetIn(new StringReader("Space\nEscape\n5 RightArrow\n"));
         Programa.Main();
         Assert.True(Motor.terminado);
-        Assert.Equal(2, Sonidos.Count(l => l.StartsWith("cuadro")));
+        Assert.Equal(2, Lineas.Count(l => l.StartsWith("cuadro")));
     }
 
     [Fact]
